@@ -17,6 +17,8 @@ namespace RepoDoc
 
 		internal TemplateProcessor Processor { get; private set; }
 		internal DocumentPostProcessor PostProcessor { get; private set; }
+		internal FormPackageBrowser PackageBrowser { get; set; }
+		internal FormProfileEditor ProfileEditor { get; set; }
 
 		internal FormDocumentGenerator(FormMain fmain)
 		{
@@ -107,11 +109,11 @@ namespace RepoDoc
 
 					OutputAppendLine("License key not found, attempting to download a license key.");
 					ApplicationSettings.LicenseKey = LicenseKeyEngine.DownloadLicenseKey(
-						ProgramData.AssemblyProduct.ToLower(),
+						ProgramInfo.AssemblyProduct.ToLower(),
 						ApplicationSettings.CustomerID);
 					OutputAppendLine("Storing the downloaded license key.");
 					LicenseKeyEngine.StoreLicenseKey(
-						ProgramData.AssemblyProduct.ToLower(),
+						ProgramInfo.AssemblyProduct.ToLower(),
 						ApplicationSettings.CustomerID,
 						ApplicationSettings.LicenseKey);
 					// Refreshes the post-processed path again now that a key is stored. Any
@@ -310,7 +312,7 @@ namespace RepoDoc
 				else
 					directory = Path.GetDirectoryName(textBoxTemplatePath.Text);
 				// A directory under the program files folder is replaced by the personal folder.
-				if (directory.Contains(ProgramData.ProgramFilesFolder))
+				if (directory.Contains(ProgramInfo.ProgramFilesX86Folder))
 					directory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 				this.textBoxDocumentPath.Text = directory + Path.DirectorySeparatorChar + rawFilename;
 			}
@@ -414,6 +416,94 @@ namespace RepoDoc
 				labelProgress.Text = "Done, but with errors.";
 				OutputAppendLine(labelProgress.Text);
 			}
+		}
+
+		private void buttonGenerateDocument_Click(object sender, EventArgs e)
+		{
+			ClearOutput();
+			DisableControls(true);
+			var profile = FMain.FProfileEditor.Profile;
+			bool generated = false;
+			try
+			{
+				labelProgress.Text = "Generating document ...";
+				OutputAppendLine(labelProgress.Text);
+				var variables = new Dictionary<VariableName, object>();
+				variables[VariableName.TemplatePath] = textBoxTemplatePath.Text;
+				variables[VariableName.ProfilePath] = (profile.Path == null) ? "<Untitled>" : profile.Path;
+				variables[VariableName.DocumentPath] = textBoxDocumentPath.Text;
+				variables[VariableName.RootPackage] = FMain.RootPackage;
+				Processor.GenerateDocument(textBoxTemplatePath.Text, textBoxDocumentPath.Text, profile.ProcessingOptions, variables);
+				OutputAppendLine("Document \"" + textBoxDocumentPath.Text + "\" generated.");
+				RecentlyUsedTemplate.Add(new RecentlyUsedTemplate
+				{
+					TemplatePath = textBoxTemplatePath.Text,
+					ProfilePath = profile.Path,
+					DocumentPath = textBoxDocumentPath.Text,
+					PackageGUID = FMain.RootPackage.GUID
+				});
+				this.comboBoxRecentlyUsedTemplates.DataSource = RecentlyUsedTemplate.GetAll();
+				generated = true;
+				labelProgress.Text = "Done.";
+			}
+			catch (LicenseKeyException ex)
+			{
+				log.Warn(ex);
+				OutputAppendLine("Error: " + ex.Message + " Please check the license key details in the About dialog and request a new license key if necessary.");
+				labelProgress.Text = "Done, but with errors.";
+			}
+			catch (TemplateProcessingException ex)
+			{
+				OutputAppendLine("Error: " + ex.Message);
+				labelProgress.Text = "Done, but with errors.";
+			}
+			catch (Exception ex)
+			{
+				log.Error(ex);
+				OutputAppendLine("Error: " + ex.Message);
+				labelProgress.Text = "Done, but with errors.";
+			}
+			if (generated && profile.PostprocessingCommand != "")
+			{
+				try
+				{
+					labelProgress.Text = "Post-processing document ...";
+					OutputAppendLine(labelProgress.Text);
+					var postProcessor = new DocumentPostProcessor(profile, new LiquidTemplateProcessor(), textBoxTemplatePath.Text, textBoxDocumentPath.Text);
+					postProcessor.Process.OutputDataReceived += PostProcess_OutputDataReceived;
+					postProcessor.Process.ErrorDataReceived += PostProcess_ErrorDataReceived;
+					postProcessor.Process.Start();
+					PostProcessor = postProcessor;
+					postProcessor.Process.BeginOutputReadLine();
+					postProcessor.Process.BeginErrorReadLine();
+					// Waits for the exit and the end of both streams on another thread, so the output handlers
+					// can reach this thread and Abort can be clicked meanwhile.
+					var exited = System.Threading.Tasks.Task.Run(() => postProcessor.Process.WaitForExit());
+					while (!exited.Wait(50))
+						Application.DoEvents();
+					if (postProcessor.Aborted)
+					{
+						OutputAppendLine("Error: Post-processing aborted.");
+						labelProgress.Text = "Done, but with errors.";
+					}
+					else if (postProcessor.Process.ExitCode != 0)
+					{
+						OutputAppendLine("Error: Post-processing command exited with code " + postProcessor.Process.ExitCode + ".");
+						labelProgress.Text = "Done, but with errors.";
+					}
+					else
+						labelProgress.Text = "Done.";
+				}
+				catch (Exception ex)
+				{
+					log.Error(ex);
+					OutputAppendLine("Error: " + ex.Message);
+					labelProgress.Text = "Done, but with errors.";
+				}
+			}
+			OutputAppendLine(labelProgress.Text);
+			profile_ValueOrAttributeChanged(this, EventArgs.Empty);
+			DisableControls(false);
 		}
 
 		private void buttonSelectGeneratorProfile_Click(object sender, EventArgs e)

@@ -3,6 +3,7 @@ using RepositoryAccess;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -140,13 +141,33 @@ namespace RepoDoc
 		/// </summary>
 		static FormMain()
 		{
-			Directory.CreateDirectory(ProgramData.LocalApplicationDataFolder);
-			Directory.CreateDirectory(ProgramData.CommonApplicationDataFolder);
+			Directory.CreateDirectory(ProgramInfo.LocalApplicationDataFolder);
+			Directory.CreateDirectory(ProgramInfo.CommonApplicationDataFolder);
 		} // FormMain
 
-		public FormMain()
+		/// <summary>
+		/// RepoDoc.exe: the repository in the database that the config names.
+		/// </summary>
+		public FormMain() : this(ConfigurationManager.ConnectionStrings["EARepository"].ConnectionString)
+		{
+		} // FormMain
+
+		/// <summary>
+		/// The add-in: EA's open repository, with the package selected in EA (if any) as root package.
+		/// </summary>
+		public FormMain(EA.Repository repository, string packageGuid) : this(repository.ConnectionString)
+		{
+			if (packageGuid != null && Repository.IsConnected())
+			{
+				RootPackage = Repository.GetPackageByGUID(packageGuid);
+			}
+		} // FormMain
+
+		internal FormMain(string connectionString)
 		{
 			InitializeComponent();
+			Repository = new EARepository(connectionString);
+			Models = Repository.IsConnected() ? Repository.GetModels() : null;
 
 			// Must come after InitializeComponent, because the F* properties search the nav items
 			// and return null before those exist.
@@ -229,6 +250,11 @@ namespace RepoDoc
 			splitContainerMain = new SplitContainer();
 			listViewMain = new ListView();
 			imageListMain = new ImageList(components);
+			ListViewItem listViewItemDocumentGenerator = new ListViewItem("Document generator", 0);
+			ListViewItem listViewItemProfileEditor = new ListViewItem("Profile editor", 1);
+			ListViewItem listViewItemPackageBrowser = new ListViewItem("Package browser", 2);
+			ListViewItem listViewItemSettings = new ListViewItem("Settings", 3);
+			ListViewItem listViewItemAbout = new ListViewItem("About", 4);
 			((ISupportInitialize)splitContainerMain).BeginInit();
 			splitContainerMain.Panel1.SuspendLayout();
 			splitContainerMain.SuspendLayout();
@@ -252,6 +278,21 @@ namespace RepoDoc
 			// 
 			listViewMain.Dock = DockStyle.Fill;
 			listViewMain.HideSelection = false;
+			listViewItemDocumentGenerator.Tag = new FormDocumentGenerator(this);
+			listViewItemProfileEditor.Tag = new FormProfileEditor();
+			listViewItemPackageBrowser.Tag = new FormPackageBrowser(this);
+			listViewItemSettings.Tag = new FormApplicationSettings();
+			listViewItemAbout.Tag = new FormAbout();
+			listViewMain.Items.AddRange(new ListViewItem[] { listViewItemDocumentGenerator, listViewItemProfileEditor, listViewItemPackageBrowser, listViewItemSettings, listViewItemAbout });
+			// Each view is a borderless form inside the right panel.
+			foreach (ListViewItem item in listViewMain.Items)
+			{
+				Form view = (Form)item.Tag;
+				view.TopLevel = false;
+				view.FormBorderStyle = FormBorderStyle.None;
+				view.Dock = DockStyle.Fill;
+				splitContainerMain.Panel2.Controls.Add(view);
+			}
 			listViewMain.LargeImageList = imageListMain;
 			listViewMain.Location = new Point(0, 0);
 			listViewMain.Margin = new Padding(2);
@@ -285,6 +326,7 @@ namespace RepoDoc
 			MinimizeBox = false;
 			MinimumSize = new Size(800, 600);
 			Name = "FormMain";
+			Text = "RepoDoc";
 			StartPosition = FormStartPosition.CenterScreen;
 			FormClosing += new FormClosingEventHandler(FormMain_FormClosing);
 			Load += new EventHandler(FormMain_Load);
