@@ -30,6 +30,11 @@ namespace RepoDoc
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		/// <summary>
+		/// Announces changes of RootPackage in the PropertyNameChanged pattern, which Mono's data binding listens to.
+		/// </summary>
+		public event EventHandler RootPackageChanged;
+
+		/// <summary>
 		/// Backing store for the root package
 		/// </summary>
 		private EAPackage _RootPackage;
@@ -126,6 +131,7 @@ namespace RepoDoc
 					_RootPackage = value;
 					// Updates dependent widgets
 					NotifyPropertyChanged();
+					RootPackageChanged?.Invoke(this, EventArgs.Empty);
 				}
 			} // set
 		} // RootPackage

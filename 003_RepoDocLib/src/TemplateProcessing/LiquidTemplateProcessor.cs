@@ -33,7 +33,7 @@ namespace TemplateProcessing
 			string document;
 			try
 			{
-				document = template.Render(new RenderParameters(System.Globalization.CultureInfo.InvariantCulture) { LocalVariables = hash, RethrowErrors = true });
+				document = template.Render(new RenderParameters(System.Globalization.CultureInfo.InvariantCulture) { LocalVariables = hash, ErrorsOutputMode = ErrorsOutputMode.Rethrow });
 			}
 			catch (TemplateProcessingException)
 			{
