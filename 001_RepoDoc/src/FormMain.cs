@@ -173,7 +173,6 @@ namespace RepoDoc
 		{
 			InitializeComponent();
 			Repository = new EARepository(connectionString);
-			Models = Repository.IsConnected() ? Repository.GetModels() : null;
 
 			// Must come after InitializeComponent, because the F* properties search the nav items
 			// and return null before those exist.
