@@ -1,10 +1,12 @@
 using log4net;
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using TemplateProcessing;
 
 namespace RepoDoc
 {
@@ -55,7 +57,14 @@ namespace RepoDoc
 				Bind(textBoxPostprocessingCommand, nameof(DocumentGeneratorProfile.PostprocessingCommand));
 				Bind(textBoxPostprocessingCommandArguments, nameof(DocumentGeneratorProfile.PostprocessingCommandArguments));
 				Bind(textBoxPostprocessingCommandOutputFile, nameof(DocumentGeneratorProfile.PostprocessingCommandOutputFile));
-				dataGridViewEscapeSequences.DataSource = value.ProcessingOptions.EscapeSequences;
+				// The grid is unbound (Mono's bound DataGridView fails on new rows); each grid row holds its table row in Tag.
+				dataGridViewEscapeSequences.Rows.Clear();
+				foreach (DataRow row in value.ProcessingOptions.EscapeSequences.Rows)
+				{
+					var gridRow = new DataGridViewRow { Tag = row };
+					gridRow.CreateCells(dataGridViewEscapeSequences, row.ItemArray);
+					dataGridViewEscapeSequences.Rows.Add(gridRow);
+				}
 				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Profile)));
 			} // set
 		} // Profile
@@ -152,6 +161,31 @@ namespace RepoDoc
 				SaveProfile(fileDialog.FileName);
 			}
 		} // buttonSaveAs_Click
+
+		/// <summary>
+		/// Writes a value the user entered into the profile's escape-sequence table; a new grid row gets a new table row.
+		/// </summary>
+		private void dataGridViewEscapeSequences_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+		{
+			var gridRow = dataGridViewEscapeSequences.Rows[e.RowIndex];
+			if (gridRow.Tag == null)
+			{
+				gridRow.Tag = Profile.ProcessingOptions.EscapeSequences.Rows.Add();
+			}
+			// EditedFormattedValue: while the edit of a new row is committed, Mono's Value still reads empty.
+			((DataRow)gridRow.Tag)[dataGridViewEscapeSequences.Columns[e.ColumnIndex].Name] = gridRow.Cells[e.ColumnIndex].EditedFormattedValue;
+		} // dataGridViewEscapeSequences_CellValueChanged
+
+		/// <summary>
+		/// Removes a grid row's table row when the user deletes the grid row (Mono raises no UserDeletedRow for it).
+		/// </summary>
+		private void dataGridViewEscapeSequences_RowsCollectionChanged(object sender, CollectionChangeEventArgs e)
+		{
+			if (e.Action == CollectionChangeAction.Remove && (e.Element as DataGridViewRow)?.Tag is DataRow row)
+			{
+				Profile.ProcessingOptions.EscapeSequences.Rows.Remove(row);
+			}
+		} // dataGridViewEscapeSequences_RowsCollectionChanged
 
 		/// <summary>
 		/// Required method for Designer support.
@@ -311,9 +345,13 @@ namespace RepoDoc
 			// 
 			// dataGridViewEscapeSequences
 			// 
+			dataGridViewEscapeSequences.Columns.Add(TemplateProcessingOptions.CharacterColumn, TemplateProcessingOptions.CharacterColumn);
+			dataGridViewEscapeSequences.Columns.Add(TemplateProcessingOptions.EscapeSequenceColumn, TemplateProcessingOptions.EscapeSequenceColumn);
 			dataGridViewEscapeSequences.Dock = DockStyle.Fill;
 			dataGridViewEscapeSequences.Name = "dataGridViewEscapeSequences";
 			dataGridViewEscapeSequences.TabIndex = 5;
+			dataGridViewEscapeSequences.CellValueChanged += new DataGridViewCellEventHandler(dataGridViewEscapeSequences_CellValueChanged);
+			dataGridViewEscapeSequences.Rows.CollectionChanged += new CollectionChangeEventHandler(dataGridViewEscapeSequences_RowsCollectionChanged);
 			// 
 			// FormProfileEditor
 			// 

@@ -228,6 +228,17 @@ namespace RepoDoc.Tests
 			}
 		}
 
+		/// <summary>
+		/// Enters text into a cell as a user's typing does: the cell becomes current, its edit begins and ends.
+		/// </summary>
+		private static void TypeIntoCell(DataGridView grid, int row, int column, string text)
+		{
+			grid.CurrentCell = grid.Rows[row].Cells[column];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = text;
+			grid.EndEdit();
+		}
+
 		[Fact]
 		public void ProfileEditorSavesAndOpensProfiles()
 		{
@@ -238,7 +249,18 @@ namespace RepoDoc.Tests
 				var editor = main.FProfileEditor;
 				Click(editor, "buttonNew");
 				Find<TextBox>(editor, "textBoxPostprocessingCommand").Text = "pandoc";
-				editor.Profile.ProcessingOptions.EscapeSequences.Rows.Add("#", "\\#");
+				var grid = Find<DataGridView>(editor, "dataGridViewEscapeSequences");
+				TypeIntoCell(grid, 0, 0, "#");
+				TypeIntoCell(grid, 0, 1, "\\#");
+				TypeIntoCell(grid, 1, 0, "%");
+				TypeIntoCell(grid, 1, 1, "\\%");
+				var table = editor.Profile.ProcessingOptions.EscapeSequences;
+				Assert.Equal(new object[] { "%", "\\%" }, table.Rows[1].ItemArray);
+				// The Delete key on a selected row
+				grid.ClearSelection();
+				grid.Rows[1].Selected = true;
+				typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
+				Assert.Equal(new object[] { "#", "\\#" }, table.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
 				editor.SaveProfile(path);
 				Assert.Equal(path, Find<TextBox>(main.FDocumentGenerator, "textBoxGeneratorProfilePath").Text);
 				Click(editor, "buttonNew");
@@ -246,7 +268,8 @@ namespace RepoDoc.Tests
 				Assert.Equal("<Untitled>", Find<TextBox>(main.FDocumentGenerator, "textBoxGeneratorProfilePath").Text);
 				editor.LoadProfile(path);
 				Assert.Equal("pandoc", Find<TextBox>(editor, "textBoxPostprocessingCommand").Text);
-				Assert.Equal("\\#", editor.Profile.ProcessingOptions.EscapeSequences.Rows[0]["EscapeSequence"]);
+				Assert.Equal(new object[] { "#", "\\#" }, editor.Profile.ProcessingOptions.EscapeSequences.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
+				Assert.Equal("\\#", grid.Rows[0].Cells[1].Value);
 			}
 		}
 
