@@ -17,10 +17,14 @@ namespace RepoDoc
     {
         public DocumentGeneratorProfile()
         {
-            // Edits to the escape-sequence table mark the profile as changed, just as the property
-            // setters do.
+            // Edits to the escape-sequence table, and rows added to it or deleted from it, mark the
+            // profile as changed, just as the property setters do.
             _ProcessingOptions.EscapeSequences.ColumnChanged +=
                 new DataColumnChangeEventHandler(EscapeSequences_Changed);
+            _ProcessingOptions.EscapeSequences.RowChanged +=
+                new DataRowChangeEventHandler(EscapeSequences_Changed);
+            _ProcessingOptions.EscapeSequences.RowDeleted +=
+                new DataRowChangeEventHandler(EscapeSequences_Changed);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -65,9 +69,17 @@ namespace RepoDoc
                     // longer mark this profile as changed.
                     _ProcessingOptions.EscapeSequences.ColumnChanged -=
                         new DataColumnChangeEventHandler(EscapeSequences_Changed);
+                    _ProcessingOptions.EscapeSequences.RowChanged -=
+                        new DataRowChangeEventHandler(EscapeSequences_Changed);
+                    _ProcessingOptions.EscapeSequences.RowDeleted -=
+                        new DataRowChangeEventHandler(EscapeSequences_Changed);
                     _ProcessingOptions = value;
                     _ProcessingOptions.EscapeSequences.ColumnChanged +=
                         new DataColumnChangeEventHandler(EscapeSequences_Changed);
+                    _ProcessingOptions.EscapeSequences.RowChanged +=
+                        new DataRowChangeEventHandler(EscapeSequences_Changed);
+                    _ProcessingOptions.EscapeSequences.RowDeleted +=
+                        new DataRowChangeEventHandler(EscapeSequences_Changed);
                     _Dirty = true;
                     NotifyPropertyChanged();
                 }
@@ -176,6 +188,9 @@ namespace RepoDoc
             {
                 serializer.Serialize(stream, profile);
             }
+            // The profile now stands for the file it was written to, unchanged since.
+            profile._Path = path;
+            profile._Dirty = false;
         }
     }
 }

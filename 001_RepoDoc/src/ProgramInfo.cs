@@ -125,7 +125,8 @@ namespace RepoDoc
 				{
 					// Only the first row is read; the loop exits right after it. If WMI returns no
 					// rows, both fields stay empty and the checks below throw.
-					foreach (ManagementObject mo in searcher.Get())
+					using (ManagementObjectCollection results = searcher.Get())
+					foreach (ManagementObject mo in results)
 					{
 						// Convert.ToString turns a null WMI property into an empty string, so the
 						// empty checks catch a missing value.
@@ -153,6 +154,10 @@ namespace RepoDoc
 					// A failure is not cached, so the next call queries WMI again rather than
 					// returning a stored null.
 					return null;
+				}
+				finally
+				{
+					searcher.Dispose();
 				}
 
 				// Cached only after both values are present, e.g. "Maker,12345". A comma inside

@@ -270,6 +270,15 @@ namespace RepoDoc.Tests
 				Assert.Equal("pandoc", Find<TextBox>(editor, "textBoxPostprocessingCommand").Text);
 				Assert.Equal(new object[] { "#", "\\#" }, editor.Profile.ProcessingOptions.EscapeSequences.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
 				Assert.Equal("\\#", grid.Rows[0].Cells[1].Value);
+				// Deleting a row changes the loaded profile; saving makes it the file's profile, unchanged.
+				var profile = editor.Profile;
+				Assert.False(profile.Dirty);
+				grid.Rows[0].Selected = true;
+				typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
+				Assert.True(profile.Dirty);
+				DocumentGeneratorProfile.SaveToFile(profile, path + ".copy");
+				Assert.Equal(path + ".copy", profile.Path);
+				Assert.False(profile.Dirty);
 			}
 		}
 
