@@ -98,9 +98,11 @@ namespace RepoDocAddIn
                             packageGuid = repository.GetTreeSelectedPackage().PackageGUID;
                         }
 
-                        FormMain formMain = new FormMain(repository, packageGuid);
-                        formMain.ShowInTaskbar = false;
-                        formMain.ShowDialog();
+                        using (FormMain formMain = new FormMain(repository, packageGuid))
+                        {
+                            formMain.ShowInTaskbar = false;
+                            formMain.ShowDialog();
+                        }
                     }
                     catch (Exception exception)
                     {
@@ -110,8 +112,10 @@ namespace RepoDocAddIn
                 case MenuItem_About:
                     try
                     {
-                        FormAbout formAbout = new FormAbout();
-                        formAbout.ShowDialog();
+                        using (FormAbout formAbout = new FormAbout())
+                        {
+                            formAbout.ShowDialog();
+                        }
                     }
                     catch (Exception exception)
                     {
