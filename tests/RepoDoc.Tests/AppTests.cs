@@ -239,6 +239,16 @@ namespace RepoDoc.Tests
 			grid.EndEdit();
 		}
 
+		/// <summary>
+		/// Deletes a row as the Delete key on that selected row does.
+		/// </summary>
+		private static void DeleteRow(DataGridView grid, int row)
+		{
+			grid.ClearSelection();
+			grid.Rows[row].Selected = true;
+			typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
+		}
+
 		[Fact]
 		public void ProfileEditorSavesAndOpensProfiles()
 		{
@@ -256,10 +266,7 @@ namespace RepoDoc.Tests
 				TypeIntoCell(grid, 1, 1, "\\%");
 				var table = editor.Profile.ProcessingOptions.EscapeSequences;
 				Assert.Equal(new object[] { "%", "\\%" }, table.Rows[1].ItemArray);
-				// The Delete key on a selected row
-				grid.ClearSelection();
-				grid.Rows[1].Selected = true;
-				typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
+				DeleteRow(grid, 1);
 				Assert.Equal(new object[] { "#", "\\#" }, table.Rows.Cast<System.Data.DataRow>().Single().ItemArray);
 				editor.SaveProfile(path);
 				Assert.Equal(path, Find<TextBox>(main.FDocumentGenerator, "textBoxGeneratorProfilePath").Text);
@@ -273,8 +280,7 @@ namespace RepoDoc.Tests
 				// Deleting a row changes the loaded profile; saving makes it the file's profile, unchanged.
 				var profile = editor.Profile;
 				Assert.False(profile.Dirty);
-				grid.Rows[0].Selected = true;
-				typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { Keys.Delete });
+				DeleteRow(grid, 0);
 				Assert.True(profile.Dirty);
 				DocumentGeneratorProfile.SaveToFile(profile, path + ".copy");
 				Assert.Equal(path + ".copy", profile.Path);
