@@ -21,7 +21,7 @@ namespace RepoDoc
 			this.labelRootPackage = new System.Windows.Forms.Label();
 			this.labelTemplate = new System.Windows.Forms.Label();
 			this.buttonEditTemplate = new System.Windows.Forms.Button();
-			this._labelProgress = new System.Windows.Forms.Label();
+			this.labelProgressCaption = new System.Windows.Forms.Label();
 			this.labelGeneratorProfile = new System.Windows.Forms.Label();
 			this.textBoxGeneratorProfilePath = new System.Windows.Forms.TextBox();
 			this.textBoxRootPackage = new System.Windows.Forms.TextBox();
@@ -84,7 +84,7 @@ namespace RepoDoc
 			this.tableLayoutPanel.Controls.Add(this.labelRootPackage, 0, 0);
 			this.tableLayoutPanel.Controls.Add(this.labelTemplate, 0, 1);
 			this.tableLayoutPanel.Controls.Add(this.buttonEditTemplate, 6, 1);
-			this.tableLayoutPanel.Controls.Add(this._labelProgress, 0, 7);
+			this.tableLayoutPanel.Controls.Add(this.labelProgressCaption, 0, 7);
 			this.tableLayoutPanel.Controls.Add(this.labelGeneratorProfile, 0, 3);
 			this.tableLayoutPanel.Controls.Add(this.textBoxGeneratorProfilePath, 2, 3);
 			this.tableLayoutPanel.Controls.Add(this.textBoxRootPackage, 2, 0);
@@ -158,17 +158,17 @@ namespace RepoDoc
 			this.buttonEditTemplate.UseVisualStyleBackColor = true;
 			this.buttonEditTemplate.Click += new System.EventHandler(this.buttonEditTemplate_Click);
 			// 
-			// _labelProgress
+			// labelProgressCaption
 			// 
-			this._labelProgress.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.labelProgressCaption.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
-			this._labelProgress.AutoSize = true;
-			this.tableLayoutPanel.SetColumnSpan(this._labelProgress, 2);
-			this._labelProgress.Location = new System.Drawing.Point(3, 157);
-			this._labelProgress.Name = "_labelProgress";
-			this._labelProgress.Size = new System.Drawing.Size(86, 13);
-			this._labelProgress.TabIndex = 15;
-			this._labelProgress.Text = "Progress:";
+			this.labelProgressCaption.AutoSize = true;
+			this.tableLayoutPanel.SetColumnSpan(this.labelProgressCaption, 2);
+			this.labelProgressCaption.Location = new System.Drawing.Point(3, 157);
+			this.labelProgressCaption.Name = "labelProgressCaption";
+			this.labelProgressCaption.Size = new System.Drawing.Size(86, 13);
+			this.labelProgressCaption.TabIndex = 15;
+			this.labelProgressCaption.Text = "Progress:";
 			// 
 			// labelGeneratorProfile
 			// 
@@ -509,7 +509,7 @@ namespace RepoDoc
 		private System.Windows.Forms.Button buttonViewDocument;
 		private System.Windows.Forms.ComboBox comboBoxRecentlyUsedTemplates;
 		private System.Windows.Forms.Label labelTemplateDescription;
-		private System.Windows.Forms.Label _labelProgress;
+		private System.Windows.Forms.Label labelProgressCaption;
 		private System.Windows.Forms.Label labelPostprocessedDocument;
 		private System.Windows.Forms.TextBox textBoxPostprocessedDocumentPath;
 		private System.Windows.Forms.Button buttonViewPostprocessedDocument;
